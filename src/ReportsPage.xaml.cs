@@ -1,0 +1,200 @@
+namespace POS_SYSTEM
+{
+    using POS_SYSTEM.models;
+    using POS_SYSTEM.userControl;
+    using System;
+    using System.Collections.Generic;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Input;
+
+    public partial class ReportsPage : Page
+    {
+        private Global globalClass;
+        Database databaseObject = new Database();
+        public ReportsPage(Global global)
+        {
+            InitializeComponent();
+            globalClass = global;
+            // The chart starts on the current year's monthly sales. Each month value goes to text
+            // and is parsed as an int, so a value that is not a whole number within int range
+            // throws here.
+            var results = databaseObject.GetSales();
+            ((System.Windows.Controls.DataVisualization.Charting.ColumnSeries)myChart.Series[0]).ItemsSource = new KeyValuePair<string, int>[]
+            {
+                new KeyValuePair<string,int>("Jan",int.Parse(results.Jan.ToString())) ,
+                new KeyValuePair<string,int>("Feb",int.Parse(results.Feb.ToString())) ,
+                new KeyValuePair<string,int>("Mar",int.Parse(results.Mar.ToString())) ,
+                new KeyValuePair<string,int>("Apr",int.Parse(results.Apr.ToString())) ,
+                new KeyValuePair<string,int>("May",int.Parse(results.May.ToString())) ,
+                new KeyValuePair<string,int>("Jun",int.Parse(results.Jun.ToString())) ,
+                new KeyValuePair<string,int>("Jul",int.Parse(results.Jul.ToString())) ,
+                new KeyValuePair<string,int>("Aug",int.Parse(results.Aug.ToString()) ),
+                new KeyValuePair<string,int>("Sep",int.Parse(results.Sep.ToString()) ),
+                new KeyValuePair<string,int>("Oct",int.Parse(results.Oct.ToString()) ),
+                new KeyValuePair<string,int>("Nov",int.Parse(results.Nov.ToString()) ),
+                new KeyValuePair<string,int>("Dec",int.Parse(results.Dec.ToString()) ),
+
+            };
+            // The title uses today's year, because GetSales takes no year argument.
+            innerChart.Title = "Year " + DateTime.Today.ToString("yyyy");
+            totalRevenue.Text = globalClass.PosCurrency + " " + results.Total.ToString();
+        }
+        /// <summary>
+        /// Brings back the chart and the current-year data after a report list has been shown.
+        /// </summary>
+        private void resetButton_Click(object sender, RoutedEventArgs e)
+        {
+            // Clears the report choice, so Generate Report matches neither branch until a report
+            // is picked again.
+            selectReport.Text = "";
+            chartDiv.Visibility = Visibility.Visible;
+            var results = databaseObject.GetSales();
+            ((System.Windows.Controls.DataVisualization.Charting.ColumnSeries)myChart.Series[0]).ItemsSource = new KeyValuePair<string, int>[]
+            {
+                new KeyValuePair<string,int>("Jan",int.Parse(results.Jan.ToString())) ,
+                new KeyValuePair<string,int>("Feb",int.Parse(results.Feb.ToString())) ,
+                new KeyValuePair<string,int>("Mar",int.Parse(results.Mar.ToString())) ,
+                new KeyValuePair<string,int>("Apr",int.Parse(results.Apr.ToString())) ,
+                new KeyValuePair<string,int>("May",int.Parse(results.May.ToString())) ,
+                new KeyValuePair<string,int>("Jun",int.Parse(results.Jun.ToString())) ,
+                new KeyValuePair<string,int>("Jul",int.Parse(results.Jul.ToString())) ,
+                new KeyValuePair<string,int>("Aug",int.Parse(results.Aug.ToString()) ),
+                new KeyValuePair<string,int>("Sep",int.Parse(results.Sep.ToString()) ),
+                new KeyValuePair<string,int>("Oct",int.Parse(results.Oct.ToString()) ),
+                new KeyValuePair<string,int>("Nov",int.Parse(results.Nov.ToString()) ),
+                new KeyValuePair<string,int>("Dec",int.Parse(results.Dec.ToString()) ),
+
+            };
+            innerChart.Title = "Year " + DateTime.Today.ToString("yyyy");
+            totalRevenue.Text = globalClass.PosCurrency + " " + results.Total.ToString();
+        }
+
+        private void generateReportBtn_Click(object sender, RoutedEventArgs e)
+        {
+            // Compares the combo's displayed text, so these strings must match the ComboBoxItem
+            // contents exactly.
+            if(selectReport.Text == "Stock Report")
+            {
+                var callReport = databaseObject.GetStockReport();
+                // False from the report methods means there are no records, and that is shown as
+                // an information message.
+                if (callReport)
+                {
+                    MessageBox.Show("Your stock report has been successfully generated", "Information",
+                     MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                } else
+                {
+                    MessageBox.Show("You dont have any records yet", "Information",
+                      MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                }
+                
+            } else if(selectReport.Text == "Sales Report")
+            {
+                var callReport = databaseObject.GetSalesReport();
+                if (callReport)
+                {
+                    MessageBox.Show("Your sales report has been successfully generated", "Information",
+                     MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                } else
+                {
+                    MessageBox.Show("Your dont have any sales yet", "Information",
+                     MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                }
+            }
+            
+        }
+        //if item changed ;
+        private void selectReport_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // Hides the chart while a list is shown. Only Reset makes it visible again.
+            chartDiv.Visibility = Visibility.Collapsed;
+            reportsPanel.Children.Clear();
+            // Index 0 is Stock Report and 1 is Sales Report, following the XAML item order, so
+            // reordering the items changes which list appears. Index -1 (no selection) matches
+            // neither branch and leaves the panel empty.
+            if (selectReport.SelectedIndex.ToString() == "0")
+            {
+                
+                // A fresh header row is added each time because the panel was just cleared.
+                SingleItemRow1 singleItem = new SingleItemRow1();
+                reportsPanel.Children.Add(singleItem);
+                var results = databaseObject.selectAllItems();
+                if (results != null)
+                {
+                    foreach (var item in results)
+                    {
+                        SingleItem items = new SingleItem(globalClass, item.Id, item.Barcode, item.Name, item.Price, item.Quantity);
+                        reportsPanel.Children.Add(items);
+                    }
+                } else
+                {
+                    MessageBox.Show("Your dont have any stock record yet", "Information",
+                     MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                }
+            } else if(selectReport.SelectedIndex.ToString() == "1")
+            {
+              
+                SingleOrderRow1 singleOrderRow1 = new SingleOrderRow1();
+                reportsPanel.Children.Add(singleOrderRow1);
+                var results = databaseObject.getPreviousOrders();
+                if (results != null)
+                {
+                    foreach (var order in results)
+                    {
+                        SingleOrder singleOrder = new SingleOrder(globalClass, order.InvoiceNumber, order.InvoiceDate, order.TotalBill, order.Pay, order.Change, order.Cashier);
+                        reportsPanel.Children.Add(singleOrder);
+                    }
+                } else
+                {
+                    MessageBox.Show("You dont have any sales record yet", "Information",
+                     MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                }
+            }
+        }
+        //-------------------Search bill By Year start----------------------------
+        private void yearField_KeyUp(object sender, KeyEventArgs e)
+        {
+            // Only Enter runs the year query.
+            if (e.Key.ToString() == "Return")
+            {
+                var results = databaseObject.GetSalesByYear(yearField.Text);
+                // Null means no sales in that year. The field is cleared and the chart keeps
+                // showing the earlier data.
+                if (results == null)
+                {
+                    yearField.Text = "";
+                    MessageBox.Show("You dont have any record in this year", "Information",
+                       MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                }
+                else
+                {
+                    ((System.Windows.Controls.DataVisualization.Charting.ColumnSeries)myChart.Series[0]).ItemsSource = new KeyValuePair<string, int>[]
+                    {
+                    new KeyValuePair<string,int>("Jan",int.Parse(results.Jan.ToString())) ,
+                    new KeyValuePair<string,int>("Feb",int.Parse(results.Feb.ToString())) ,
+                    new KeyValuePair<string,int>("Mar",int.Parse(results.Mar.ToString())) ,
+                    new KeyValuePair<string,int>("Apr",int.Parse(results.Apr.ToString())) ,
+                    new KeyValuePair<string,int>("May",int.Parse(results.May.ToString())) ,
+                    new KeyValuePair<string,int>("Jun",int.Parse(results.Jun.ToString())) ,
+                    new KeyValuePair<string,int>("Jul",int.Parse(results.Jul.ToString())) ,
+                    new KeyValuePair<string,int>("Aug",int.Parse(results.Aug.ToString()) ),
+                    new KeyValuePair<string,int>("Sep",int.Parse(results.Sep.ToString()) ),
+                    new KeyValuePair<string,int>("Oct",int.Parse(results.Oct.ToString()) ),
+                    new KeyValuePair<string,int>("Nov",int.Parse(results.Nov.ToString()) ),
+                    new KeyValuePair<string,int>("Dec",int.Parse(results.Dec.ToString()) ),
+
+                    };
+                    // The title is taken from the typed text, which must be read before the field
+                    // is cleared below.
+                    innerChart.Title = "Year " + yearField.Text;
+                    totalRevenue.Text = globalClass.PosCurrency + " " + results.Total.ToString();
+                    yearField.Text = "";
+                }
+                
+            }
+            
+        }
+    }
+
+}
