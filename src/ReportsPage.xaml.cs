@@ -16,24 +16,23 @@ namespace POS_SYSTEM
         {
             InitializeComponent();
             globalClass = global;
-            // The chart starts on the current year's monthly sales. Each month value goes to text
-            // and is parsed as an int, so a value that is not a whole number within int range
-            // throws here.
+            // The chart starts on the current year's monthly sales, each month cut to a whole
+            // number.
             var results = databaseObject.GetSales();
             ((System.Windows.Controls.DataVisualization.Charting.ColumnSeries)myChart.Series[0]).ItemsSource = new KeyValuePair<string, int>[]
             {
-                new KeyValuePair<string,int>("Jan",int.Parse(results.Jan.ToString())) ,
-                new KeyValuePair<string,int>("Feb",int.Parse(results.Feb.ToString())) ,
-                new KeyValuePair<string,int>("Mar",int.Parse(results.Mar.ToString())) ,
-                new KeyValuePair<string,int>("Apr",int.Parse(results.Apr.ToString())) ,
-                new KeyValuePair<string,int>("May",int.Parse(results.May.ToString())) ,
-                new KeyValuePair<string,int>("Jun",int.Parse(results.Jun.ToString())) ,
-                new KeyValuePair<string,int>("Jul",int.Parse(results.Jul.ToString())) ,
-                new KeyValuePair<string,int>("Aug",int.Parse(results.Aug.ToString()) ),
-                new KeyValuePair<string,int>("Sep",int.Parse(results.Sep.ToString()) ),
-                new KeyValuePair<string,int>("Oct",int.Parse(results.Oct.ToString()) ),
-                new KeyValuePair<string,int>("Nov",int.Parse(results.Nov.ToString()) ),
-                new KeyValuePair<string,int>("Dec",int.Parse(results.Dec.ToString()) ),
+                new KeyValuePair<string,int>("Jan",(int)results.Jan) ,
+                new KeyValuePair<string,int>("Feb",(int)results.Feb) ,
+                new KeyValuePair<string,int>("Mar",(int)results.Mar) ,
+                new KeyValuePair<string,int>("Apr",(int)results.Apr) ,
+                new KeyValuePair<string,int>("May",(int)results.May) ,
+                new KeyValuePair<string,int>("Jun",(int)results.Jun) ,
+                new KeyValuePair<string,int>("Jul",(int)results.Jul) ,
+                new KeyValuePair<string,int>("Aug",(int)results.Aug ),
+                new KeyValuePair<string,int>("Sep",(int)results.Sep ),
+                new KeyValuePair<string,int>("Oct",(int)results.Oct ),
+                new KeyValuePair<string,int>("Nov",(int)results.Nov ),
+                new KeyValuePair<string,int>("Dec",(int)results.Dec ),
 
             };
             // The title uses today's year, because GetSales takes no year argument.
@@ -52,18 +51,18 @@ namespace POS_SYSTEM
             var results = databaseObject.GetSales();
             ((System.Windows.Controls.DataVisualization.Charting.ColumnSeries)myChart.Series[0]).ItemsSource = new KeyValuePair<string, int>[]
             {
-                new KeyValuePair<string,int>("Jan",int.Parse(results.Jan.ToString())) ,
-                new KeyValuePair<string,int>("Feb",int.Parse(results.Feb.ToString())) ,
-                new KeyValuePair<string,int>("Mar",int.Parse(results.Mar.ToString())) ,
-                new KeyValuePair<string,int>("Apr",int.Parse(results.Apr.ToString())) ,
-                new KeyValuePair<string,int>("May",int.Parse(results.May.ToString())) ,
-                new KeyValuePair<string,int>("Jun",int.Parse(results.Jun.ToString())) ,
-                new KeyValuePair<string,int>("Jul",int.Parse(results.Jul.ToString())) ,
-                new KeyValuePair<string,int>("Aug",int.Parse(results.Aug.ToString()) ),
-                new KeyValuePair<string,int>("Sep",int.Parse(results.Sep.ToString()) ),
-                new KeyValuePair<string,int>("Oct",int.Parse(results.Oct.ToString()) ),
-                new KeyValuePair<string,int>("Nov",int.Parse(results.Nov.ToString()) ),
-                new KeyValuePair<string,int>("Dec",int.Parse(results.Dec.ToString()) ),
+                new KeyValuePair<string,int>("Jan",(int)results.Jan) ,
+                new KeyValuePair<string,int>("Feb",(int)results.Feb) ,
+                new KeyValuePair<string,int>("Mar",(int)results.Mar) ,
+                new KeyValuePair<string,int>("Apr",(int)results.Apr) ,
+                new KeyValuePair<string,int>("May",(int)results.May) ,
+                new KeyValuePair<string,int>("Jun",(int)results.Jun) ,
+                new KeyValuePair<string,int>("Jul",(int)results.Jul) ,
+                new KeyValuePair<string,int>("Aug",(int)results.Aug ),
+                new KeyValuePair<string,int>("Sep",(int)results.Sep ),
+                new KeyValuePair<string,int>("Oct",(int)results.Oct ),
+                new KeyValuePair<string,int>("Nov",(int)results.Nov ),
+                new KeyValuePair<string,int>("Dec",(int)results.Dec ),
 
             };
             innerChart.Title = "Year " + DateTime.Today.ToString("yyyy");
@@ -171,18 +170,18 @@ namespace POS_SYSTEM
                 {
                     ((System.Windows.Controls.DataVisualization.Charting.ColumnSeries)myChart.Series[0]).ItemsSource = new KeyValuePair<string, int>[]
                     {
-                    new KeyValuePair<string,int>("Jan",int.Parse(results.Jan.ToString())) ,
-                    new KeyValuePair<string,int>("Feb",int.Parse(results.Feb.ToString())) ,
-                    new KeyValuePair<string,int>("Mar",int.Parse(results.Mar.ToString())) ,
-                    new KeyValuePair<string,int>("Apr",int.Parse(results.Apr.ToString())) ,
-                    new KeyValuePair<string,int>("May",int.Parse(results.May.ToString())) ,
-                    new KeyValuePair<string,int>("Jun",int.Parse(results.Jun.ToString())) ,
-                    new KeyValuePair<string,int>("Jul",int.Parse(results.Jul.ToString())) ,
-                    new KeyValuePair<string,int>("Aug",int.Parse(results.Aug.ToString()) ),
-                    new KeyValuePair<string,int>("Sep",int.Parse(results.Sep.ToString()) ),
-                    new KeyValuePair<string,int>("Oct",int.Parse(results.Oct.ToString()) ),
-                    new KeyValuePair<string,int>("Nov",int.Parse(results.Nov.ToString()) ),
-                    new KeyValuePair<string,int>("Dec",int.Parse(results.Dec.ToString()) ),
+                    new KeyValuePair<string,int>("Jan",(int)results.Jan) ,
+                    new KeyValuePair<string,int>("Feb",(int)results.Feb) ,
+                    new KeyValuePair<string,int>("Mar",(int)results.Mar) ,
+                    new KeyValuePair<string,int>("Apr",(int)results.Apr) ,
+                    new KeyValuePair<string,int>("May",(int)results.May) ,
+                    new KeyValuePair<string,int>("Jun",(int)results.Jun) ,
+                    new KeyValuePair<string,int>("Jul",(int)results.Jul) ,
+                    new KeyValuePair<string,int>("Aug",(int)results.Aug ),
+                    new KeyValuePair<string,int>("Sep",(int)results.Sep ),
+                    new KeyValuePair<string,int>("Oct",(int)results.Oct ),
+                    new KeyValuePair<string,int>("Nov",(int)results.Nov ),
+                    new KeyValuePair<string,int>("Dec",(int)results.Dec ),
 
                     };
                     // The title is taken from the typed text, which must be read before the field

@@ -69,10 +69,9 @@ namespace POS_SYSTEM
                         }
                         else
                         {
-                            // Splitting on the currency's characters leaves the number at index 1,
-                            // e.g. "Rs 12.5" gives "", "", " 12.5", hmm only when the currency is
-                            // one character; with "$" it gives "" and " 12.5".
-                            string[] subTotal = subTotalField.Text.Split(globalClass.PosCurrency.ToCharArray());
+                            // Splitting on the currency leaves the number at index 1, e.g.
+                            // "Rs 12.5" gives "" and " 12.5".
+                            string[] subTotal = subTotalField.Text.Split(globalClass.PosCurrency);
                             float subTotalFloat = float.Parse(subTotal[1]);
                             subTotalField.Text = globalClass.PosCurrency + " " + (subTotalFloat + item.Price).ToString();
                         }
@@ -121,7 +120,7 @@ namespace POS_SYSTEM
             }
             else
             {
-                string[] subTotal = subTotalField.Text.Split(globalClass.PosCurrency.ToCharArray());
+                string[] subTotal = subTotalField.Text.Split(globalClass.PosCurrency);
 
                 invoiceNumber.Text = "Invoice:";
                 cashior.Text = "Cashier:";
@@ -194,7 +193,7 @@ namespace POS_SYSTEM
                     }
                     else if (DateTime.Today.ToString("MM") == "09")
                     {
-                        databaseObject.updateSales("seb", float.Parse(subTotal[1]));
+                        databaseObject.updateSales("sep", float.Parse(subTotal[1]));
                     }
                     else if (DateTime.Today.ToString("MM") == "10")
                     {

@@ -54,7 +54,7 @@ namespace POS_SYSTEM.userControl
 
                 //when item added to cart stock will be decrease by 1.
                 this.databaseObject.decreaseQuantity(this.bCode, 1);
-                String[] value = dashboardPage.subTotalField.Text.Split(globalClass.PosCurrency.ToCharArray());
+                String[] value = dashboardPage.subTotalField.Text.Split(globalClass.PosCurrency);
                 float currentSubTotal = float.Parse(value[1]) + itemPrice;
                 dashboardPage.subTotalField.Text = (globalClass.PosCurrency + " " + currentSubTotal);
             }
@@ -81,7 +81,7 @@ namespace POS_SYSTEM.userControl
 
             //when item decrease from cart stock will be increase by 1.
             this.databaseObject.increaseQuantity(this.bCode, 1);
-            String[] value = dashboardPage.subTotalField.Text.Split(globalClass.PosCurrency.ToCharArray());
+            String[] value = dashboardPage.subTotalField.Text.Split(globalClass.PosCurrency);
             float currentSubTotal = float.Parse(value[1]) - itemPrice;
             dashboardPage.subTotalField.Text = (globalClass.PosCurrency + " " + currentSubTotal);
         }
@@ -102,8 +102,8 @@ namespace POS_SYSTEM.userControl
                 this.databaseObject.increaseQuantity(this.bCode, intquantity);
                 this.dashboardPage.removeCartItem(this);
                 this.dashboardPage.removeRecieptItem(this.recieptItem);
-                String[] removeItemValue = totalPrice.Text.Split(globalClass.PosCurrency.ToCharArray());
-                String[] subTotalValue = dashboardPage.subTotalField.Text.Split(globalClass.PosCurrency.ToCharArray());
+                String[] removeItemValue = totalPrice.Text.Split(globalClass.PosCurrency);
+                String[] subTotalValue = dashboardPage.subTotalField.Text.Split(globalClass.PosCurrency);
                 //because of subtotal value passing with "£ 0.00" string need to split and convert it for the mathematical operation.
                 float currentSubTotal = float.Parse(subTotalValue[1]) - float.Parse(removeItemValue[1]);
                 //to set subtotal text field to empty as per the value
