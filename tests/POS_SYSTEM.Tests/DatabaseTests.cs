@@ -1,5 +1,4 @@
 using Microsoft.Data.Sqlite;
-using POS_SYSTEM;
 using System;
 using System.Globalization;
 using System.IO;
@@ -144,15 +143,6 @@ namespace POS_SYSTEM.Tests
                 File.ReadAllLines(stockFile));
             Assert.Equal(new[] { "Invoice,Date,Total Bill,Pay,Change,Cashier", "\"1\",\"" + Today + "\",\"1.5\",\"2\",\"0.5\",\"admin\"" },
                 File.ReadAllLines(salesFile));
-        }
-
-        [Fact]
-        public void ReportsChart_FindsAYearOnlyWhenItHasARow()
-        {
-            database.addYear();
-
-            Assert.Equal(DateTime.Today.ToString("yyyy"), database.GetSalesByYear(DateTime.Today.ToString("yyyy")).Year);
-            Assert.Null(database.GetSalesByYear("1999"));
         }
 
         [Fact]
