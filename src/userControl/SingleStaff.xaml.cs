@@ -16,13 +16,13 @@ namespace POS_SYSTEM.userControl
             this.username.Text = username;
             this.email.Text = email;
             this.contact.Text = contact;
-            this.password.Text = password;
+            this.password.Password = password;
             this.updateStaffBtn.CommandParameter = id;
         }
 
         private void updateStaffBtn_Click(object sender, RoutedEventArgs e)
         {
-            this.databaseObject.updateStaff(updateStaffBtn.CommandParameter.ToString(), fName.Text ,lName.Text ,username.Text,email.Text, contact.Text, password.Text);
+            this.databaseObject.updateStaff(updateStaffBtn.CommandParameter.ToString(), fName.Text ,lName.Text ,username.Text,email.Text, contact.Text, password.Password);
             MessageBox.Show("Staff member settings has been successfully updated", "Information", MessageBoxButton.OK ,MessageBoxImage.Asterisk);
         }
     }
