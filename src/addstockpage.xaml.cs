@@ -26,8 +26,8 @@ namespace POS_SYSTEM
 
 
         /// <summary>
-        /// Clears the form and unlocks the barcode box, but leaves isAvailable as it was, so after
-        /// a lookup the next SAVE still updates.
+        /// Clears the form, unlocks the barcode box and clears isAvailable, so the next SAVE adds a
+        /// new item unless another lookup succeeds.
         /// </summary>
         private void resetButton_Click(object sender, System.Windows.RoutedEventArgs e)
         {
@@ -38,6 +38,7 @@ namespace POS_SYSTEM
             itemDescription.Text = "";
             itemBarcode.IsReadOnly = false;
             itemBarcode.Focus();
+            isAvailable = false;
         }
 
         private void addStockButton_Click(object sender, System.Windows.RoutedEventArgs e)
