@@ -106,8 +106,8 @@ namespace POS_SYSTEM.userControl
                 String[] subTotalValue = dashboardPage.subTotalField.Text.Split(globalClass.PosCurrency);
                 //because of subtotal value passing with "£ 0.00" string need to split and convert it for the mathematical operation.
                 float currentSubTotal = float.Parse(subTotalValue[1]) - float.Parse(removeItemValue[1]);
-                //to set subtotal text field to empty as per the value
-                if (currentSubTotal == 0)
+                //to set subtotal text field to empty once only the header row is left in the cart
+                if (this.dashboardPage.cartPanel.Children.Count == 1)
                 {
                     dashboardPage.subTotalField.Text = ("");
                 }
