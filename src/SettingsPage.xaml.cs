@@ -37,10 +37,10 @@ namespace POS_SYSTEM
             {
                 MessageBox.Show("Please enter current password first for update any account setting", "Information",
                          MessageBoxButton.OK, MessageBoxImage.Exclamation);
-            } else if (changeUsername.Text == "" && newPassword.Password == "")
+            } else if (changeUsername.Text == "")
             {
                
-                // Both fields empty means there is nothing to update.
+                // The username may not be empty, whether or not a new password is given.
                 MessageBox.Show("Please fill the field first which you want to update", "Information",
                      MessageBoxButton.OK, MessageBoxImage.Asterisk);
             } else
@@ -65,7 +65,7 @@ namespace POS_SYSTEM
                     else {
                         // An empty new password keeps the stored password and updates only the
                         // username. Reaching this branch means the username is non-empty, since
-                        // the both-empty case was rejected above.
+                        // an empty username was rejected above.
                         if(newPassword.Password == "")
                         {
                             databaseObject.updateAccountUsername(globalClass.User.Id, changeUsername.Text);
