@@ -106,9 +106,8 @@ namespace POS_SYSTEM
         private void savePosSettingsButton_Click(object sender, RoutedEventArgs e)
         {
             // Item text has the form "Name Symbol", and the second token is the symbol; for
-            // example "Riyal SR" gives "SR". This requires a currency to be selected so the text
-            // contains a space.
-            string[] currency = selectCurrency.Text.Split(' ');
+            // example "Riyal SR" gives "SR". With no currency selected the stored symbol is kept.
+            string[] currency = (selectCurrency.Text == "" ? " " + globalClass.PosCurrency : selectCurrency.Text).Split(' ');
             databaseObject.updatePOS_Settings(posNameField.Text, currency[1]);
             globalClass.PosCurrency = currency[1];
             MessageBox.Show("Your POS setting is successfully updated", "Information",
