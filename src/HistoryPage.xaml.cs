@@ -40,7 +40,7 @@ namespace POS_SYSTEM
         }
 
         //----------------Search bill By invoice number start-------------------------------------
-        private void searchByName_KeyUp(object sender, KeyEventArgs e)
+        private void searchByInvoice_KeyUp(object sender, KeyEventArgs e)
         {
             // Clearing also removes the header row, so both branches below add it back before any
             // order rows.

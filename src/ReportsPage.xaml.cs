@@ -75,10 +75,10 @@ namespace POS_SYSTEM
             // contents exactly.
             if(selectReport.Text == "Stock Report")
             {
-                var callReport = databaseObject.GetStockReport();
+                var isGenerated = databaseObject.GetStockReport();
                 // False from the report methods means there are no records, and that is shown as
                 // an information message.
-                if (callReport)
+                if (isGenerated)
                 {
                     MessageBox.Show("Your stock report has been successfully generated", "Information",
                      MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -90,8 +90,8 @@ namespace POS_SYSTEM
                 
             } else if(selectReport.Text == "Sales Report")
             {
-                var callReport = databaseObject.GetSalesReport();
-                if (callReport)
+                var isGenerated = databaseObject.GetSalesReport();
+                if (isGenerated)
                 {
                     MessageBox.Show("Your sales report has been successfully generated", "Information",
                      MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -116,15 +116,15 @@ namespace POS_SYSTEM
             {
                 
                 // A fresh header row is added each time because the panel was just cleared.
-                SingleItemRow1 singleItem = new SingleItemRow1();
-                reportsPanel.Children.Add(singleItem);
+                SingleItemRow1 singleItemRow1 = new SingleItemRow1();
+                reportsPanel.Children.Add(singleItemRow1);
                 var results = databaseObject.selectAllItems();
                 if (results != null)
                 {
                     foreach (var item in results)
                     {
-                        SingleItem items = new SingleItem(globalClass, item.Id, item.Barcode, item.Name, item.Price, item.Quantity);
-                        reportsPanel.Children.Add(items);
+                        SingleItem singleItem = new SingleItem(globalClass, item.Id, item.Barcode, item.Name, item.Price, item.Quantity);
+                        reportsPanel.Children.Add(singleItem);
                     }
                 } else
                 {

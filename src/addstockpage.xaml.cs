@@ -95,7 +95,7 @@ namespace POS_SYSTEM
         /// <summary>
         /// Accepts a price that parses as float between 0 and 999999 inclusive.
         /// </summary>
-        public static bool IsValid(string str)
+        public static bool IsValidPrice(string str)
         {
             float value;
             return float.TryParse(str, out value) && value >= 0 && value <= 999999;
@@ -104,7 +104,7 @@ namespace POS_SYSTEM
         /// <summary>
         /// Accepts a whole-number quantity between 0 and 999999 inclusive.
         /// </summary>
-        public static bool IsValid2(string str)
+        public static bool IsValidQuantity(string str)
         {
 
             int value;
@@ -117,7 +117,7 @@ namespace POS_SYSTEM
         /// </summary>
         private void itemPrice_PreviewTextInput(object sender, System.Windows.Input.TextCompositionEventArgs e)
         {
-            e.Handled = !IsValid(((System.Windows.Controls.TextBox)sender).Text + e.Text);
+            e.Handled = !IsValidPrice(((System.Windows.Controls.TextBox)sender).Text + e.Text);
         }
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace POS_SYSTEM
         /// </summary>
         private void itemQuantity_PreviewTextInput(object sender, System.Windows.Input.TextCompositionEventArgs e)
         {
-            e.Handled = !IsValid2(((System.Windows.Controls.TextBox)sender).Text + e.Text);
+            e.Handled = !IsValidQuantity(((System.Windows.Controls.TextBox)sender).Text + e.Text);
         }
 
         /// <summary>
