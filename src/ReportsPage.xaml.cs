@@ -19,7 +19,7 @@ namespace POS_SYSTEM
             // The chart starts on the current year's monthly sales, each month cut to a whole
             // number.
             var results = databaseObject.GetSales();
-            ((System.Windows.Controls.DataVisualization.Charting.ColumnSeries)myChart.Series[0]).ItemsSource = new KeyValuePair<string, int>[]
+            innerChart.ItemsSource = new KeyValuePair<string, int>[]
             {
                 new KeyValuePair<string,int>("Jan",(int)results.Jan) ,
                 new KeyValuePair<string,int>("Feb",(int)results.Feb) ,
@@ -49,7 +49,7 @@ namespace POS_SYSTEM
             selectReport.Text = "";
             chartDiv.Visibility = Visibility.Visible;
             var results = databaseObject.GetSales();
-            ((System.Windows.Controls.DataVisualization.Charting.ColumnSeries)myChart.Series[0]).ItemsSource = new KeyValuePair<string, int>[]
+            innerChart.ItemsSource = new KeyValuePair<string, int>[]
             {
                 new KeyValuePair<string,int>("Jan",(int)results.Jan) ,
                 new KeyValuePair<string,int>("Feb",(int)results.Feb) ,
@@ -168,7 +168,7 @@ namespace POS_SYSTEM
                 }
                 else
                 {
-                    ((System.Windows.Controls.DataVisualization.Charting.ColumnSeries)myChart.Series[0]).ItemsSource = new KeyValuePair<string, int>[]
+                    innerChart.ItemsSource = new KeyValuePair<string, int>[]
                     {
                     new KeyValuePair<string,int>("Jan",(int)results.Jan) ,
                     new KeyValuePair<string,int>("Feb",(int)results.Feb) ,

@@ -22,7 +22,7 @@ namespace POS_SYSTEM.userControl
             this.recieptItem = rItem;
             this.itemPrice = unitPrice;
             this.bCode = barcode;
-            this.barcode.Text = barcode.ToString();
+            this.barcode.Text = barcode;
             this.name.Text = name;
             this.uPrice.Text = (globalClass.PosCurrency + " " + unitPrice);
             this.totalPrice.Text = (globalClass.PosCurrency + " " + unitPrice);
@@ -33,8 +33,7 @@ namespace POS_SYSTEM.userControl
 
         private void increaseItem_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            String quantity = this.cartItemQyantity.Text;
-            int intquantity = int.Parse(quantity);
+            int intquantity = int.Parse(this.cartItemQyantity.Text);
 
             //to check if the available stock is ok
             int availableQty = this.databaseObject.getQuantity(this.bCode);
@@ -64,8 +63,7 @@ namespace POS_SYSTEM.userControl
 
         private void decreaseItem_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            String quantity = this.cartItemQyantity.Text;
-            int intquantity = int.Parse(quantity);
+            int intquantity = int.Parse(this.cartItemQyantity.Text);
             if (intquantity == 1)
             {
                 return;
@@ -96,8 +94,7 @@ namespace POS_SYSTEM.userControl
             }
             else
             {
-                String quantity = this.cartItemQyantity.Text;
-                int intquantity = int.Parse(quantity);
+                int intquantity = int.Parse(this.cartItemQyantity.Text);
                 //when delete item from cart stock will be increase by its quantity.
                 this.databaseObject.increaseQuantity(this.bCode, intquantity);
                 this.dashboardPage.removeCartItem(this);

@@ -12,7 +12,7 @@ namespace POS_SYSTEM.userControl
             this.InitializeComponent();
             this.globalClass = global;
 
-            this.barcode.Text = barcode.ToString();
+            this.barcode.Text = barcode;
             this.name.Text = name;
             this.price.Text = (globalClass.PosCurrency + " " + price.ToString());
             this.quantity.Text = quantity.ToString();
