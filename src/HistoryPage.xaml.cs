@@ -39,7 +39,6 @@ namespace POS_SYSTEM
             }
         }
 
-        //----------------Search bill By invoice number start-------------------------------------
         private void searchByInvoice_KeyUp(object sender, KeyEventArgs e)
         {
             // Clearing also removes the header row, so both branches below add it back before any

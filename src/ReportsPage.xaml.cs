@@ -103,7 +103,6 @@ namespace POS_SYSTEM
             }
             
         }
-        //if item changed ;
         private void selectReport_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Hides the chart while a list is shown. Only Reset makes it visible again.
@@ -151,7 +150,6 @@ namespace POS_SYSTEM
                 }
             }
         }
-        //-------------------Search bill By Year start----------------------------
         private void yearField_KeyUp(object sender, KeyEventArgs e)
         {
             // Only Enter runs the year query.

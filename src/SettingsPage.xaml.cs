@@ -15,7 +15,6 @@ namespace POS_SYSTEM
             // The stored symbol is mapped to its item text to preselect the currency. A symbol not
             // in this list leaves the combo unset.
             posNameField.Text = globalClass.PosName;
-            //my pos currency start
             if (globalClass.PosCurrency == "$") { selectCurrency.Text = "Dollar $"; }
             else if (globalClass.PosCurrency == "£") { selectCurrency.Text = "Pound £"; }
             else if (globalClass.PosCurrency == "€") { selectCurrency.Text = "Euro €"; }
@@ -24,7 +23,6 @@ namespace POS_SYSTEM
             else if (globalClass.PosCurrency == "R") { selectCurrency.Text = "Rand R"; }
             else if (globalClass.PosCurrency == "SR") { selectCurrency.Text = "Riyal SR"; }
             else if (globalClass.PosCurrency == "Rs") { selectCurrency.Text = "Rupees Rs"; }
-            //end here
             changeUsername.Text = globalClass.User.Username;
             mainWindow = main;
         }
